@@ -1,0 +1,63 @@
+using UnityEngine;
+
+/// <summary>
+/// Fading platform on a repeating cycle; it also writes the elapsed time to the chronometer label.
+/// </summary>
+public class Step : MonoBehaviour
+{
+
+    public int HideSecond;
+    public int ShowSecond;
+    float timer = 0;
+    public int Divider;
+
+    GameObject goChronometer;
+
+    UnityEngine.UI.Text txtChronometer;
+
+    void Start()
+    {
+
+        goChronometer = GameObject.Find("txtChronometer");
+        txtChronometer = goChronometer.GetComponent<UnityEngine.UI.Text>();
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        timer += Time.deltaTime;
+        txtChronometer.text = string.Format("{0}:{1}",
+            Mathf.Floor(timer / 60).ToString("00"), Mathf.RoundToInt(timer % 60).ToString("00"));
+        // With Divider 8, HideSecond 2 and ShowSecond 5, it fades out at b 3–4 and back in at b
+        // 6–8, and holds at b ≤ 2 or b = 5. At 0.05 per frame a full fade takes 20 frames.
+        int b = Mathf.RoundToInt(timer % Divider);
+        Color clr = GetComponent<SpriteRenderer>().color;
+
+
+        if ((b > HideSecond) && clr.a != 0f && b < ShowSecond)
+        {
+            float alpha = (clr.a - 0.05f);
+            if (alpha < 0f)
+            {
+                alpha = 0f;
+            }
+            clr.a = alpha;
+            // Stops blocking as soon as fading starts, not when fully transparent.
+            GetComponent<BoxCollider2D>().isTrigger = true;
+            GetComponent<SpriteRenderer>().color = clr;
+        }
+
+        if (b > ShowSecond && clr.a < 1f)
+        {
+            float alpha = (clr.a + 0.05f);
+            if (alpha > 1f)
+            {
+                alpha = 1f;
+            }
+            clr.a = alpha;
+            GetComponent<SpriteRenderer>().color = clr;
+            // Solid again from the first fade-in frame.
+            GetComponent<BoxCollider2D>().isTrigger = false;
+        }
+    }
+}
