@@ -443,8 +443,8 @@ public class Rotate : MonoBehaviour
                 isjumping = true;
                 anim.SetBool("Jump", true);
                 rb.AddForce(transform.up * 200);
-                isjumping = false;
             }
+            isjumping = false;
         }
     }
     /// <summary>
