@@ -195,7 +195,7 @@ public class Rotate : MonoBehaviour
         {
             if (300000f > (time - failtime))
                 goFailCountDown.GetComponent<Text>().text = string.Format("{0}:{1:00}",
-                    Mathf.Floor((300000f - (time - failtime)) / 60000f).ToString("00"), (Mathf.Floor((300000f - (time - failtime)) % 60000f) / 1000f).ToString("00"));
+                    Mathf.Floor((300000f - (time - failtime)) / 60000f).ToString("00"), Mathf.Floor(((300000f - (time - failtime)) % 60000f) / 1000f).ToString("00"));
             else
             {
                 goFailCountDown.GetComponent<Text>().text = string.Empty;
