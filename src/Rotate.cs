@@ -165,6 +165,17 @@ public class Rotate : MonoBehaviour
         Debug.Log("admob inited -------------" + appID);
     }
 
+    /// <summary>
+    /// The ad singleton outlives the scene, so the handlers added in initAdmob are taken off again.
+    /// </summary>
+    void OnDestroy()
+    {
+        ad.bannerEventHandler -= onBannerEvent;
+        ad.interstitialEventHandler -= onInterstitialEvent;
+        ad.rewardedVideoEventHandler -= onRewardedVideoEvent;
+        ad.nativeBannerEventHandler -= onNativeBannerEvent;
+    }
+
     void onInterstitialEvent(string eventName, string msg)
     {
         if (eventName == AdmobEvent.onAdLoaded)
@@ -240,8 +251,8 @@ public class Rotate : MonoBehaviour
                 Debug.Log(angle);
                 angle = 0;
                 // Physics resumes only here; RotateLeft made the body kinematic so it cannot fall
-                // mid-turn.
-                rb.isKinematic = false;
+                // mid-turn. A failure mid-turn has destroyed the body.
+                if (rb) rb.isKinematic = false;
                 isRotatingLeft = false;
             }
             else
@@ -278,7 +289,7 @@ public class Rotate : MonoBehaviour
                 transform.Rotate(Vector3.forward * 5);
                 Debug.Log(angle);
                 angle = 0;
-                rb.isKinematic = false;
+                if (rb) rb.isKinematic = false;
                 isRotatingRight = false;
             }
             else
@@ -328,10 +339,10 @@ public class Rotate : MonoBehaviour
 
     public void RotateLeft()
     {
-        // Refused while airborne (the "Jump" animator flag, set on leaving ground contact) or
-        // after the level ends. Going kinematic keeps gravity and forces off the body during the
-        // turn.
-        if (!LevelEnd && !isjumping && !anim.GetBool("Jump"))
+        // Refused while airborne (the "Jump" animator flag, set on leaving ground contact), while
+        // the other turn runs, or after the level ends or fails (failing destroys the body).
+        // Going kinematic keeps gravity and forces off the body during the turn.
+        if (!LevelEnd && !LevelFail && !isjumping && !anim.GetBool("Jump") && !isRotatingRight)
         {
             rb.isKinematic = true;
             isRotatingLeft = true;
@@ -342,7 +353,7 @@ public class Rotate : MonoBehaviour
     }
     public void RotateRight()
     {
-        if (!LevelEnd && !isjumping && !anim.GetBool("Jump"))
+        if (!LevelEnd && !LevelFail && !isjumping && !anim.GetBool("Jump") && !isRotatingLeft)
         {
 
             rb.isKinematic = true;
@@ -355,7 +366,7 @@ public class Rotate : MonoBehaviour
     void FixedUpdate()
     {
         if (!LevelEnd)
-            time += Time.time;
+            time += Time.deltaTime * 1000f;
         if (!LevelEnd)
         {
             // Physics2D.gravity is global: it moves every Rigidbody2D in the scene, and Trigger
@@ -432,7 +443,7 @@ public class Rotate : MonoBehaviour
 
     public void Jump()
     {
-        if (!LevelEnd)
+        if (!LevelEnd && !LevelFail)
         {
             // The animator "Jump" flag is the real airborne guard; isjumping is only true inside
             // this call. The force points along transform.up, which faces away from the current
@@ -611,7 +622,7 @@ public class Rotate : MonoBehaviour
             PlayerPrefs.SetInt("FailCount",failcount+1);
 
             Debug.Log(string.Format("Fail Count ({0})", PlayerPrefs.GetInt("FailCount", 0)));
-            failtime = Time.deltaTime;
+            failtime = time;
 
         }
 

@@ -92,6 +92,10 @@ public class JobTests
         Assert.Equal(("90.00", "(9.80,0.00)"), (Read("rot"), Read("gravity")));
         Level.Press("turnleft");
         Assert.Equal(("0.00", "(0.00,-9.80)"), (Read("rot"), Read("gravity")));
+        Play("1");
+        Hero.RotateLeft();
+        Level.Press("turnright");
+        Assert.Equal(("270.00", "(-9.80,0.00)"), (Read("rot"), Read("gravity")));
     }
 
     [Fact]
@@ -138,11 +142,13 @@ public class JobTests
     }
 
     [Fact]
-    public void TheThirdFailureShowsACountdown()
+    public void TheThirdFailureShowsACountdownOfFiveMinutesFromTheFailure()
     {
         PlayerPrefs.SetInt("FailCount", 2);
-        Play("2", "acid");
-        Assert.Matches("^0[0-4]:[0-5][0-9]$", Read("countdown"));
+        Play("2", "wait:3000", "acid");
+        Assert.Equal("04:59", Read("countdown"));
+        Level.Press("wait:3000");
+        Assert.Equal(("03:59", "3"), (Read("countdown"), Read("FailCount")));
     }
 
     [Fact]

@@ -63,9 +63,10 @@ namespace UnityEngine
 
     /// <summary>
     /// What the Unity player does around the scripts. Frame runs one frame: a scene load asked for
-    /// since the last frame takes effect first (the old scene's objects go, the new name is active and
-    /// sceneLoaded builds it), then Start once on each new active behaviour, FixedUpdate, Update, and
-    /// the coroutines whose wait has run out. Send delivers a message to the behaviours on an object.
+    /// since the last frame takes effect first (the old scene's started behaviours get OnDestroy, its
+    /// objects go, the new name is active and sceneLoaded builds it), then Start once on each new
+    /// active behaviour, FixedUpdate, Update, and the coroutines whose wait has run out. Send
+    /// delivers a message to the behaviours on an object.
     /// </summary>
     public static class Engine
     {
@@ -81,6 +82,7 @@ namespace UnityEngine
         {
             if (pendingScene != null)
             {
+                objects.SelectMany(o => o.components.OfType<MonoBehaviour>()).Where(b => b.started).ToList().ForEach(b => Call(b, "OnDestroy"));
                 objects.Clear();
                 coroutines.Clear();
                 activeScene = pendingScene;
