@@ -27,7 +27,7 @@ public class Step : MonoBehaviour
     {
         timer += Time.deltaTime;
         txtChronometer.text = string.Format("{0}:{1}",
-            Mathf.Floor(timer / 60).ToString("00"), Mathf.RoundToInt(timer % 60).ToString("00"));
+            Mathf.Floor(timer / 60).ToString("00"), Mathf.Floor(timer % 60).ToString("00"));
         // With Divider 8, HideSecond 2 and ShowSecond 5, it fades out at b 3–4 and back in at b
         // 6–8, and holds at b ≤ 2 or b = 5. At 0.05 per frame a full fade takes 20 frames.
         int b = Mathf.RoundToInt(timer % Divider);

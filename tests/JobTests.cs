@@ -220,10 +220,10 @@ public class JobTests
         Assert.Equal("1.00/solid", Read("platform"));
         var renderer = GameObject.Find("platform").GetComponent<SpriteRenderer>();
         FramesUntil(() => renderer.color.a < 1);
-        Assert.Equal(("0.95/open", "00:03"), (Read("platform"), Read("chrono")));
+        Assert.Equal(("0.95/open", "00:02"), (Read("platform"), Read("chrono")));
         FramesUntil(() => renderer.color.a == 0);
         FramesUntil(() => renderer.color.a > 0);
-        Assert.Equal(("0.05/solid", "00:06"), (Read("platform"), Read("chrono")));
+        Assert.Equal(("0.05/solid", "00:05"), (Read("platform"), Read("chrono")));
     }
 
     [Fact]
