@@ -9,7 +9,7 @@ using UnityEngine.SceneManagement;
 /// </summary>
 public class Trigger : MonoBehaviour
 {
-    Vector2 grvt;
+    Vector2 gravity;
     // Start is called before the first frame update
     void Start()
     {
@@ -20,7 +20,7 @@ public class Trigger : MonoBehaviour
     void Update()
     {
         // Cached each frame, so the enter check uses gravity as of the last Update.
-        grvt = Physics2D.gravity;
+        gravity = Physics2D.gravity;
     }
 
     /// <summary>
@@ -32,7 +32,7 @@ public class Trigger : MonoBehaviour
     IEnumerator OnTriggerEnter2D(Collider2D trig)
     {
         var lvl = int.Parse(SceneManager.GetActiveScene().name);
-        if ((grvt.y < 0 && (lvl == 1 || lvl == 2 || lvl == 4 || lvl == 5 || lvl == 9 || lvl == 12 || lvl == 14 || lvl == 15)) || (grvt.y > 0 && (lvl == 3 || lvl == 8 || lvl == 10)) || (grvt.x < 0 && (lvl == 6 || lvl == 7 || lvl == 11 || lvl == 13)))
+        if ((gravity.y < 0 && (lvl == 1 || lvl == 2 || lvl == 4 || lvl == 5 || lvl == 9 || lvl == 12 || lvl == 14 || lvl == 15)) || (gravity.y > 0 && (lvl == 3 || lvl == 8 || lvl == 10)) || (gravity.x < 0 && (lvl == 6 || lvl == 7 || lvl == 11 || lvl == 13)))
         {
             Debug.Log("trigger girdi");
             Debug.Log(trig.gameObject.tag);
@@ -54,7 +54,7 @@ public class Trigger : MonoBehaviour
     }
     private void OnTriggerStay2D(Collider2D trig)
     {
-        if (grvt.y < 0)
+        if (gravity.y < 0)
         {
             Debug.Log("trigger içinde");
             Debug.Log(trig.gameObject.tag);
@@ -63,7 +63,7 @@ public class Trigger : MonoBehaviour
     }
     private void OnTriggerExit2D(Collider2D trig)
     {
-        if (grvt.y < 0)
+        if (gravity.y < 0)
         {
             Debug.Log("trigger çıktı");
             Debug.Log(trig.gameObject.tag);
