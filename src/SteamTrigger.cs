@@ -41,12 +41,12 @@ public class SteamTrigger : MonoBehaviour
 
         timer += Time.deltaTime;
         // Phase in whole seconds within the Divider cycle. With Divider 10, StartSecond 2 and
-        // StopSecond 6, the jet runs for b 3–6 (timer % 10 from 2.5 to under 6.5) and is off
-        // otherwise.
-        int b = Mathf.RoundToInt(timer % Divider);
-        if ((b > StopSecond) || (b <= StartSecond))
+        // StopSecond 6, the jet runs at cycleSecond 3–6 (timer % 10 from 2.5 to under 6.5) and is
+        // off otherwise.
+        int cycleSecond = Mathf.RoundToInt(timer % Divider);
+        if ((cycleSecond > StopSecond) || (cycleSecond <= StartSecond))
         {
-            Debug.Log(string.Format("Stop ({0})", b));
+            Debug.Log(string.Format("Stop ({0})", cycleSecond));
             Debug.Log("audio stop");
             audiosrc.Stop();
             ps.Stop();

@@ -28,13 +28,13 @@ public class Step : MonoBehaviour
         timer += Time.deltaTime;
         txtChronometer.text = string.Format("{0}:{1}",
             Mathf.Floor(timer / 60).ToString("00"), Mathf.Floor(timer % 60).ToString("00"));
-        // With Divider 8, HideSecond 2 and ShowSecond 5, it fades out at b 3–4 and back in at b
-        // 6–8, and holds at b ≤ 2 or b = 5. At 0.05 per frame a full fade takes 20 frames.
-        int b = Mathf.RoundToInt(timer % Divider);
+        // With Divider 8, HideSecond 2 and ShowSecond 5, it fades out at cycleSecond 3–4 and back
+        // in at 6–8, and holds at 0–2 or 5. At 0.05 per frame a full fade takes 20 frames.
+        int cycleSecond = Mathf.RoundToInt(timer % Divider);
         Color clr = GetComponent<SpriteRenderer>().color;
 
 
-        if ((b > HideSecond) && clr.a != 0f && b < ShowSecond)
+        if ((cycleSecond > HideSecond) && clr.a != 0f && cycleSecond < ShowSecond)
         {
             float alpha = (clr.a - 0.05f);
             if (alpha < 0f)
@@ -47,7 +47,7 @@ public class Step : MonoBehaviour
             GetComponent<SpriteRenderer>().color = clr;
         }
 
-        if (b > ShowSecond && clr.a < 1f)
+        if (cycleSecond > ShowSecond && clr.a < 1f)
         {
             float alpha = (clr.a + 0.05f);
             if (alpha > 1f)
