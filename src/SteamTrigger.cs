@@ -89,8 +89,7 @@ public class SteamTrigger : MonoBehaviour
     }
     private void OnParticleCollision(GameObject other)
     {
-        ParticleSystem part = ps;
-        int numCollisionEvents = part.GetCollisionEvents(other, collisionEvents);
+        int numCollisionEvents = ps.GetCollisionEvents(other, collisionEvents);
         // Only objects with a 3D Rigidbody are pushed, by ten times the particle velocity; 2D
         // bodies are untouched.
         Rigidbody rb = other.GetComponent<Rigidbody>();
@@ -100,7 +99,6 @@ public class SteamTrigger : MonoBehaviour
         {
             if (rb)
             {
-                Vector3 pos = collisionEvents[i].intersection;
                 Vector3 force = collisionEvents[i].velocity * 10;
                 rb.AddForce(force);
             }

@@ -83,7 +83,7 @@ namespace UnityEngine
 
     public struct ParticleCollisionEvent
     {
-        public Vector3 intersection, velocity;
+        public Vector3 velocity;
     }
 
     public class ParticleSystem : Component
