@@ -224,7 +224,7 @@ public class Rotate : MonoBehaviour
             Debug.Log("Angle");
             // Turns 5 degrees per frame. The check fires at -95, after 19 frames, and the snap
             // block below sets the exact quarter angle once the flag clears.
-            angle += -(5);
+            angle -= 5;
             if (angle < -90)
             {
                 angle = -90;
