@@ -1,4 +1,4 @@
-// One short test a job of ../shared/JOBS.md, then the rules it rests on, each through the four
+// One short test for each thing the game does, then the rules it rests on, each through the four
 // scripts in the scene that example/ builds, with the presses it plays and the line it prints.
 using System;
 using System.Text.RegularExpressions;
@@ -8,9 +8,9 @@ using Xunit;
 // The stand-ins keep static state (the scene, time, prefs), so the tests run one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public class JobTests
+public class GameTests
 {
-    public JobTests() => PlayerPrefs.DeleteAll();
+    public GameTests() => PlayerPrefs.DeleteAll();
 
     static void Play(string level, params string[] presses)
     {
